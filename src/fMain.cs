@@ -6,7 +6,6 @@ using System.Security;
 using System.Reflection;
 using System.ComponentModel;
 using Newtonsoft.Json;
-using PowerScan.Repositories;
 using PowerScan.Models;
 using PowerScan.Services;
 using PowerScan.Controllers;

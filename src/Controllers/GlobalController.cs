@@ -146,12 +146,12 @@ namespace PowerScan.Controllers {
                             int? lastSync = appController.GetLastSyncIntervalInDays();
 
                             switch (lastSync) {
-                                case 0:
+                                case -1:
                                     syncMessage = "Sincronize para ajustar erros de configuração do sistema.";
                                     syncRequest = true;
                                     break;
 
-                                case -1:
+                                case -2:
                                     syncMessage = "Sincronização necessária para ajustar as configurações de nova instalação.";
                                     syncRequest = true;
                                     break;

@@ -46,7 +46,7 @@ namespace PowerScan.Controllers
             loggedCloud = false;
             loggedLocal = false;
             authToken = null;
-            cryptService = new Aes256Crypt("PLACEHOLDER_AES256_KEY_32_CHARS_");
+            cryptService = new Aes256Crypt("PASSWORD_CIPHER_TOKEN_PLACEHOLDER");
         }
 
         public void InitUserContext(ApplicationDbUser context)

@@ -1,7 +1,6 @@
 using Guna.UI2.WinForms;
 using PowerScan.Api.Request;
 using PowerScan.Controllers;
-using PowerScan.Model.Services;
 using PowerScan.Properties;
 using System.Runtime.InteropServices;
 using Label = System.Windows.Forms.Label;

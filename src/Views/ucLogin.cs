@@ -1,12 +1,8 @@
 using PowerScan.Api;
-using PowerScan.Api.Objects;
 using PowerScan.Api.Request;
 using PowerScan.Controllers;
-using PowerScan.Data.DataStructure;
-using PowerScan.Data.DataStructure.Organization;
 using PowerScan.Properties;
 using PowerScan.Services;
-using PowerScan.Views._Cache;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -96,7 +92,7 @@ namespace PowerScan.Views
                         bool authOK = globalController.loginController.AuthLocal(email: txtEmail.Text,
                                                                         password: txtPassword.Text,
                                                                         saveLogin: chbSaveLogin.Checked,
-                                                                        remoteSync: false);
+                                                                        syncApp: false);
                         if (authOK)
                         {
                             globalController.localAccountName = cmbAccounts.Text;
@@ -413,7 +409,7 @@ namespace PowerScan.Views
         }
 
         /// <summary>
-        /// This is the same local authentication as login, but with remoteSync set, followed by an
+        /// This is the same local authentication as login, but with syncApp set, followed by an
         /// online authentication and a remote-to-local sync.
         /// </summary>
         private async void btnSyncCloud_Click(object sender, EventArgs e)
@@ -435,7 +431,7 @@ namespace PowerScan.Views
                     bool authOK = globalController.loginController.AuthLocal(email: txtEmail.Text,
                                                                     password: txtPassword.Text,
                                                                     saveLogin: chbSaveLogin.Checked,
-                                                                    remoteSync: true);
+                                                                    syncApp: true);
                     if (authOK)
                     {
                        if (await globalController?.ApiAuthenticate())  // Necessita de internet
@@ -747,7 +743,6 @@ namespace PowerScan.Views
             txtPassword.Location = new Point(71, 146);
             txtPassword.Name = "txtPassword";
             txtPassword.PasswordChar = '\u25CF';
-            txtPassword.PlaceholderText = "Senha";
             txtPassword.Size = new Size(288, 26);
             txtPassword.TabIndex = 1;
             txtPassword.KeyPress += txtPassword_KeyPress;
@@ -758,7 +753,6 @@ namespace PowerScan.Views
             txtEmail.Cursor = Cursors.Hand;
             txtEmail.Location = new Point(71, 96);
             txtEmail.Name = "txtEmail";
-            txtEmail.PlaceholderText = "E-mail";
             txtEmail.Size = new Size(288, 26);
             txtEmail.TabIndex = 0;
             txtEmail.Click += txtEmail_Click;

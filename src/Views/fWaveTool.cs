@@ -1,0 +1,6 @@
+namespace PowerScan.Views
+{
+    public class fWaveTool : Form
+    {
+    }
+}
