@@ -10,18 +10,18 @@ namespace PowerScan.Tests
     public class WorkingFolder : IDisposable
     {
         private readonly string previous = Directory.GetCurrentDirectory();
-        public string Path { get; } = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "powerscan-" + Guid.NewGuid().ToString("N"));
+        public string Folder { get; } = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "powerscan-" + Guid.NewGuid().ToString("N"));
 
         public WorkingFolder()
         {
-            Directory.CreateDirectory(Path);
-            Directory.SetCurrentDirectory(Path);
+            Directory.CreateDirectory(Folder);
+            Directory.SetCurrentDirectory(Folder);
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             Directory.SetCurrentDirectory(previous);
-            try { Directory.Delete(Path, true); } catch (IOException) { }
+            try { Directory.Delete(Folder, true); } catch (IOException) { }
         }
     }
 }
