@@ -1,3 +1,6 @@
+using Microsoft.EntityFrameworkCore;
+using PowerScan.Models.OptSpec;
+
 namespace PowerScan.Controllers
 {
     public class MatrixController
@@ -23,6 +26,19 @@ namespace PowerScan.Controllers
             }
 
             authToken = token;
+        }
+
+        /// <summary>
+        /// The local matrices by name, each with its nutrients.
+        /// </summary>
+        public List<TabMatrix> GetMatrixList()
+        {
+            List<TabMatrix> matrices = _userContext.Matrix.AsNoTracking().OrderBy(p => p.matrixName).ToList();
+            foreach (TabMatrix matrix in matrices)
+            {
+                matrix.TabNutrients = _userContext.Nutrient.AsNoTracking().Where(p => p.idMatrix == matrix.id).OrderBy(p => p.name).ToList();
+            }
+            return matrices;
         }
     }
 }

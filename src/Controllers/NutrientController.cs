@@ -1,3 +1,6 @@
+using Microsoft.EntityFrameworkCore;
+using PowerScan.Models.OptSpec;
+
 namespace PowerScan.Controllers
 {
     public class NutrientController
@@ -23,6 +26,14 @@ namespace PowerScan.Controllers
             }
 
             authToken = token;
+        }
+
+        /// <summary>
+        /// The local nutrients of a matrix, by name.
+        /// </summary>
+        public List<TabNutrient> GetNutrientList(uint idMatrix)
+        {
+            return _userContext.Nutrient.AsNoTracking().Where(p => p.idMatrix == idMatrix).OrderBy(p => p.name).ToList();
         }
     }
 }
