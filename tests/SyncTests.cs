@@ -103,7 +103,6 @@ namespace PowerScan.Tests
         {
             await StartWithAccount();
             var main = new fMain();
-            SynchronizationContext.SetSynchronizationContext(null);
             Assert.True(Login(main.appGlobal, SupportMail, SupportPassword));
             Assert.Equal(-2, main.appGlobal.appController.GetLastSyncIntervalInDays());
 

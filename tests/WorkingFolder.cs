@@ -14,6 +14,8 @@ namespace PowerScan.Tests
 
         public WorkingFolder()
         {
+            // Controls made in a test must not take over the test's awaits: no message loop runs them.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
             Directory.CreateDirectory(Folder);
             Directory.SetCurrentDirectory(Folder);
         }
