@@ -8,6 +8,7 @@ using PowerScan.Controllers;
 using PowerScan.Data;
 using PowerScan.Models.OptSpec;
 using PowerScan.Properties;
+using SpectraFiles;
 
 namespace PowerScan.Views
 {
@@ -22,6 +23,11 @@ namespace PowerScan.Views
         private TabNutrient nutrient;
         private List<TabNutrient> listByNameAsc;
         private DataModel dataModel;
+
+        /// <summary>
+        /// The spectrum read from the chosen file, for the caller once the dialog closes with OK.
+        /// </summary>
+        public List<RawSpectra> importedSpectra { get; private set; }
         #endregion 
 
         #region CONSTRUCTOR
@@ -142,6 +148,7 @@ namespace PowerScan.Views
             btnOk.TabIndex = 0;
             btnOk.Text = "Ok";
             btnOk.UseVisualStyleBackColor = true;
+            btnOk.Click += btnOk_Click;
             // 
             // pnlComboImport
             // 
@@ -282,6 +289,46 @@ namespace PowerScan.Views
         private void btnAbort_Click(object sender, EventArgs e)
         {
             Close();
+        }
+
+        /// <summary>
+        /// A format must be chosen; then a file of that extension is read and the dialog closes
+        /// with OK.
+        /// </summary>
+        private void btnOk_Click(object sender, EventArgs e)
+        {
+            if (cmbSelectFileFormat.SelectedIndex < 0)
+            {
+                lblStatusMessage.Text = "Selecione o formato do arquivo antes de importar.";
+                return;
+            }
+
+            using (OpenFileDialog dialog = new OpenFileDialog())
+            {
+                dialog.Filter = "Espectro (*" + cmbSelectFileFormat.Text + ")|*" + cmbSelectFileFormat.Text;
+                if (dialog.ShowDialog(this) == DialogResult.OK && ImportFile(dialog.FileName))
+                {
+                    DialogResult = DialogResult.OK;
+                    Close();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Reads a spectra file into importedSpectra; false with the reason in the status label.
+        /// </summary>
+        public bool ImportFile(string fileName)
+        {
+            try
+            {
+                importedSpectra = SpectraFileReader.Read(fileName).Select(p => new RawSpectra { Wavelength = p.Key, Value = p.Value }).ToList();
+                return true;
+            }
+            catch (Exception ex)
+            {
+                lblStatusMessage.Text = "Falha ao importar o arquivo. " + ex.Message;
+                return false;
+            }
         }
     }
 }
