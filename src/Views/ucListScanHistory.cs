@@ -258,6 +258,7 @@ namespace PowerScan.Views
                     int row = dgvScans.Rows.Add(scan.datetime.ToString("dd/MM/yyyy HH:mm:ss"), scan.name, scan.matrix?.displayMatrix, scan.deviceSerialNo, scan.user?.name);
                     dgvScans.Rows[row].Tag = scan;
                 }
+                dgvScans_SelectionChanged(this, EventArgs.Empty);
             }
         }
 
