@@ -17,7 +17,5 @@ namespace System
             new DateOnly(DateTime.ParseExact(text, format, provider, DateTimeStyles.None));
 
         public string ToString(string format, IFormatProvider provider) => date.ToString(format, provider);
-
-        public override string ToString() => date.ToString("d", CultureInfo.CurrentCulture);
     }
 }
