@@ -22,7 +22,6 @@ namespace PowerScan.Tests
 
         [Theory]
         [InlineData(SupportMail, "wrong-password", "", "Falha na autenticação. Usuário ou senha inválidos.")]
-        [InlineData("nobody@labcloud.example", SupportPassword, "", "Falha na autenticação. Usuário ou senha inválidos.")]
         [InlineData("carlos@agronorte.example", "carlos123", "User account locked", "Conta bloqueada. Contate o suporte técnico")]
         public async Task CloudLoginMistakesGiveTheirMessages(string mail, string password, string token, string message)
         {

@@ -86,12 +86,15 @@ namespace PowerScan.Tests
             GlobalController global = await LoggedIn();
             var matrix = new TabMatrix { matrixName = "Aveia" };
 
+            string token = global.matrixController.authToken;
             global.matrixController.authToken = "expired";
             Assert.False(await global.matrixController.CrudMatrix("insert", matrix, null, 0));
             Assert.Equal("Não autorizado", global.matrixController.messageStatus);
 
             cloud.Stop();
-            Assert.False(await global.ApiAuthenticate() && await global.matrixController.CrudMatrix("insert", matrix, null, 0));
+            global.matrixController.authToken = token;
+            Assert.False(await global.matrixController.CrudMatrix("insert", matrix, null, 0));
+            Assert.Contains("Failed on CrudMatrix(). Desc: " + global.matrixController.messageStatus, File.ReadAllText("log/api.log"));
             Assert.Null(Matrix(global, "Aveia"));
         }
     }
