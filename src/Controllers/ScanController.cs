@@ -9,24 +9,12 @@ namespace PowerScan.Controllers
     {
         private ApplicationDbUser _userContext;
 
-        private string apiBaseAddress { get; set; }
-
         public string authToken { get; set; }
         public string messageStatus { get; set; }
 
         public ScanController(ApplicationDbUser userContext, string baseAddress, string token)
         {
             _userContext = userContext;
-
-            if (baseAddress == null || baseAddress.Length < 6)
-            {
-                apiBaseAddress = "http://powerscan.api.example";
-            }
-            else
-            {
-                apiBaseAddress = baseAddress;
-            }
-
             authToken = token;
         }
 

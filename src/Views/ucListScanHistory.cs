@@ -11,15 +11,11 @@ namespace PowerScan.Views
     public class ucListScanHistory : UserControl
     {
         private GlobalController globalController;
-        private COptsSpec optSpec;
-        private CUSBDevice usbDevice;
 
         public ucListScanHistory(GlobalController obj, COptsSpec optSpec, CUSBDevice usbDevice)
         {
             InitializeComponent();
             globalController = obj;
-            this.optSpec = optSpec;
-            this.usbDevice = usbDevice;
         }
 
         #region COMPONENTS
