@@ -110,8 +110,8 @@ namespace CloudApi
                 case "/api/User/GetOptSpecAccountList":
                     body = JsonConvert.SerializeObject(Accounts.Where(a => UserOf(a, mail) != null).Select(a => new
                     {
-                        id = (int)a["id"], companyName = (string)a["companyName"], urlApi = "http://api.labcloud.example", optspecDb = (string)a["optspecDb"],
-                        port = 7787, username = (string)a["optspecDb"], pwd = crypt.EncryptString((string)a["dbPassword"]), active = (bool)a["active"]
+                        id = (int)a["id"], companyName = (string)a["companyName"], urlApi = request.Url.Scheme + "://" + request.Url.Host, optspecDb = (string)a["optspecDb"],
+                        port = request.Url.Port, username = (string)a["optspecDb"], pwd = crypt.EncryptString((string)a["dbPassword"]), active = (bool)a["active"]
                     }));
                     return 200;
                 case "/api/User/GetOptSpecUsersList":
