@@ -21,13 +21,15 @@ namespace PowerScan.Tests
         }
 
         [Theory]
-        [InlineData(SupportMail, "wrong-password", "", "Falha na autenticação. Usuário ou senha inválidos.")]
-        [InlineData("carlos@agronorte.example", "carlos123", "User account locked", "Conta bloqueada. Contate o suporte técnico")]
-        public async Task CloudLoginMistakesGiveTheirMessages(string mail, string password, string token, string message)
+        [InlineData(SupportMail, "wrong-password", "Falha na autenticação. Usuário ou senha inválidos.")]
+        [InlineData("carlos@agronorte.example", "carlos123", "Conta bloqueada. Contate o suporte técnico")]
+        public async Task CloudLoginMistakesGiveTheirMessages(string mail, string password, string message)
         {
             var global = new GlobalController();
-            Assert.Equal(token, await global.loginController.GetAuthTokenApi(new Api_LoginRequest { email = mail, password = password }));
+            Assert.Equal("", await global.loginController.GetAuthTokenApi(new Api_LoginRequest { email = mail, password = password }));
             Assert.Equal(message, global.loginController.loginStatusMessage);
+            Assert.False(global.loginController.IsLoggedInCloud);
+            Assert.Null(global.loginController.authToken);
         }
 
         [Fact]

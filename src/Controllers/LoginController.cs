@@ -116,18 +116,22 @@ namespace PowerScan.Controllers
 
                                     authToken = await response.Content.ReadAsStringAsync();
 
-                                    // An OK response always sets loggedCloud and returns the body
-                                    // as the token, even when the body is a locked or expired
-                                    // notice. Only loginStatusMessage tells those cases apart.
+                                    // A locked or expired notice in an OK response is no token:
+                                    // it is dropped and an empty string returned, with the reason
+                                    // in loginStatusMessage.
                                     switch (authToken)
                                     {
                                         case "User account locked":
                                             this.loginStatusMessage = "Conta bloqueada. Contate o suporte técnico";
-                                            break;
+                                            this.loggedCloud = false;
+                                            authToken = null;
+                                            return string.Empty;
 
                                         case "User account date expired":
                                             this.loginStatusMessage = "Licença de utilização vencida. Renove o acesso ao sistema";
-                                            break;
+                                            this.loggedCloud = false;
+                                            authToken = null;
+                                            return string.Empty;
 
                                         default:
                                             this.loginStatusMessage = "Autenticação efetuada com sucesso";
@@ -149,7 +153,7 @@ namespace PowerScan.Controllers
 
                                 default:
                                     this.loggedCloud = false;
-                                    throw new Exception(response.Content.ToString());
+                                    throw new Exception(await response.Content.ReadAsStringAsync());
                             }
                         }
                 }
@@ -506,8 +510,8 @@ namespace PowerScan.Controllers
                         File.Delete(Directory.GetCurrentDirectory() + Settings.Default.UserdataPath + "\\" + account.dbName + ".db");
                     }
                     _configContext.Account.Entry(account).State = EntityState.Deleted;
-                    // True only when the row deletion was saved. An unknown id or any exception
-                    // returns false with nothing logged.
+                    // True only when the row deletion was saved. An unknown id returns false with
+                    // nothing logged; an exception is logged before false is returned.
                     if (_configContext.SaveChanges() > 0)
                     {
                         return true;
@@ -516,8 +520,9 @@ namespace PowerScan.Controllers
 
                 return false;
             }
-            catch (Exception)
+            catch (Exception err)
             {
+                LogService.ErrorLogMessage("Failed remove user account. Desc: " + err.Message);
                 return false;
             }
         }
