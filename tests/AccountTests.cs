@@ -1,4 +1,5 @@
 using System.IO;
+using System.Reflection;
 using Microsoft.EntityFrameworkCore;
 using PowerScan.Api.Request;
 using PowerScan.Controllers;
@@ -41,6 +42,66 @@ namespace PowerScan.Tests
             Assert.Empty(global.loginController.GetLocalAccounts());
             Assert.False(File.Exists(Path.Combine("userdata", "agronorte.db")));
             Assert.Single(Directory.GetFiles("userdata", "agronorte.db.*.deleted"));
+        }
+
+        [Fact]
+        public async Task ManageAccountsDialogShowsWhatEachClickDid()
+        {
+            GlobalController global = await StartWithAccount();
+            List<Api_AccountList> cloudAccounts = await global.loginController.GetUserAccountList();
+            var answered = new List<string>();
+            using var answer = new System.Windows.Forms.Timer { Interval = 100 };
+            answer.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                {
+                    answered.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box));
+                    box.DialogResult = DialogResult.Yes;
+                }
+            };
+            answer.Start();
+            Type dialogType = typeof(GlobalController).Assembly.GetType("PowerScan.Views.fAddAccount");
+            // A fault in an async click handler is kept where the form's message loop would get it.
+            var clicks = new FaultRecordingContext();
+            SynchronizationContext.SetSynchronizationContext(clicks);
+            void Click(Form dialog, string handler, EventArgs e) =>
+                dialogType.GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { null, e });
+
+            var empty = (Form)Activator.CreateInstance(dialogType, global.loginController, "", new List<Api_AccountList>(), new List<Account>());
+            empty.Show();
+            Click(empty, "dbgridAccounts_CellClick", new DataGridViewCellEventArgs(0, -1));
+            Click(empty, "btnAddAccount_Click", EventArgs.Empty);
+            Assert.Null(clicks.fault);
+            Assert.Empty(answered);
+            empty.Dispose();
+
+            var dialog = (Form)Activator.CreateInstance(dialogType, global.loginController, "", cloudAccounts, global.loginController.GetLocalAccounts());
+            dialog.Show();
+            var local = (ListBox)dialog.Controls.Find("lsbAccounts", true).Single();
+            local.SelectedIndex = 0;
+            Click(dialog, "btnDeleteAccount_Click", EventArgs.Empty);
+            Assert.Equal("Conta removida!", answered.Last());
+            Assert.Empty(local.Items);
+
+            // The account's folder can't be made where a file holds its name.
+            Directory.Delete("userdata", true);
+            File.WriteAllText("userdata", "");
+            Click(dialog, "dbgridAccounts_CellClick", new DataGridViewCellEventArgs(0, 0));
+            Click(dialog, "btnAddAccount_Click", EventArgs.Empty);
+            Assert.Equal("Erro ao adicionar conta. Tente novamente ou contate o suporte!", answered.Last());
+            Assert.Empty(local.Items);
+            dialog.Dispose();
+            SynchronizationContext.SetSynchronizationContext(null);
+        }
+
+        private class FaultRecordingContext : SynchronizationContext
+        {
+            public Exception fault;
+
+            public override void Post(SendOrPostCallback callback, object state)
+            {
+                try { callback(state); } catch (Exception e) { fault = e; }
+            }
         }
 
         [Fact]

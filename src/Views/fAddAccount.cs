@@ -97,7 +97,7 @@ namespace PowerScan.Views
 
         private async void btnAddAccount_Click(object sender, EventArgs e)
         {
-            int row = dbgridAccounts.CurrentCell.RowIndex;
+            int row = dbgridAccounts.CurrentCell?.RowIndex ?? -1;
 
             // 0 means no row has been clicked yet, so the click does nothing.
             if (addAccountId > 0)
@@ -117,9 +117,12 @@ namespace PowerScan.Views
                             prgIndicator.Hide();
                             prgIndicator.Enabled = false;
                             MessageBox.Show("Conta adicionada com sucesso! Volte e faça o login.", "Adicionar conta", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                            return;
                         }
                     }
-
+                    prgIndicator.Hide();
+                    prgIndicator.Enabled = false;
+                    MessageBox.Show("Erro ao adicionar conta. Tente novamente ou contate o suporte!", "Adicionar conta", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
                 else
                 {
@@ -131,7 +134,7 @@ namespace PowerScan.Views
 
         private void dbgridAccounts_CellClick(object sender, DataGridViewCellEventArgs e)
         {
-            int row = dbgridAccounts.CurrentCell.RowIndex;
+            int row = dbgridAccounts.CurrentCell?.RowIndex ?? -1;
             if (row >= 0)
             {
                 // Cells[0] must stay the id column. If parsing fails, TryParse sets addAccountId
@@ -154,6 +157,7 @@ namespace PowerScan.Views
                     {
                         if (login.RemoveLocalAccount(id))
                         {
+                            lsbAccounts.Items.RemoveAt(lsbAccounts.SelectedIndex);
                             MessageBox.Show("Conta removida!", "Gerenciar contas", MessageBoxButtons.OK, MessageBoxIcon.Information);
                         }
                         else
