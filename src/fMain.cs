@@ -573,6 +573,7 @@ namespace PowerScan
         {
             fSync sync = new fSync(appGlobal);
             sync.ShowDialog();
+            sync.Dispose();
         }
 
         private async void tmrCheckSync_Tick(object sender, EventArgs e)
@@ -647,6 +648,7 @@ namespace PowerScan
         {
             fWaveTool fWavetool = new fWaveTool();
             fWavetool.ShowDialog();
+            fWavetool.Dispose();
         }
 
         public void setSupportAccess(bool value)

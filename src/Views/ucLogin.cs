@@ -202,6 +202,7 @@ namespace PowerScan.Views
                                         // ShowDialog blocks until the dialog closes. FormClosed
                                         // refreshes the combo box before this call returns.
                                         fAddAccount.ShowDialog();
+                                        fAddAccount.Dispose();
                                     }else
                                     {
                                         MessageBox.Show("Não há contas disponíveis para este usuário.",
@@ -416,6 +417,7 @@ namespace PowerScan.Views
         {
             
             statusMessage = null;
+            btnSyncCloud.Enabled = false;
             prgIndicator.Show();
             prgIndicator.Visible = true;
 
@@ -472,6 +474,7 @@ namespace PowerScan.Views
 
             prgIndicator.Hide();
             prgIndicator.Visible = false;
+            btnSyncCloud.Enabled = true;
         }
 
         private void ucLogin_Paint(object sender, PaintEventArgs e)
