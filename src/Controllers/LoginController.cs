@@ -206,7 +206,7 @@ namespace PowerScan.Controllers
                         {
                             case System.Net.HttpStatusCode.OK:
                                 var resultjson = await response.Content.ReadAsStringAsync();
-                                var userAccountsList = (List<Api_AccountList>)JsonConvert.DeserializeObject(resultjson, typeof(List<Api_AccountList>));
+                                var userAccountsList = JsonConvert.DeserializeObject<List<Api_AccountList>>(resultjson);
                                 // An empty list is returned as null, the same as any non-OK
                                 // status, so callers cannot tell "no accounts" from a rejected
                                 // request.
@@ -293,9 +293,9 @@ namespace PowerScan.Controllers
 
                 // The account password arrives encrypted and is stored that way. It is decrypted
                 // only to open the account's own database.
-                string? deCryptPass = this.cryptService.DecryptString(account.pwd);
+                string? decryptedPass = this.cryptService.DecryptString(account.pwd);
                 // This replaces any user context set earlier through InitUserContext.
-                this._userContext = new ApplicationDbUser(account.optspecDb + ".db", deCryptPass);
+                this._userContext = new ApplicationDbUser(account.optspecDb + ".db", decryptedPass);
                 if (this._userContext.Database.EnsureCreated()) { LogService.UserLogMessage("Base de dados inicializada. " + account.optspecDb); }
                 if (this._userContext.Database.CanConnect())
                 {
@@ -355,7 +355,7 @@ namespace PowerScan.Controllers
                         {
                             case System.Net.HttpStatusCode.OK:
                                 var resultjson = await response.Content.ReadAsStringAsync();
-                                var userList = (List<TabUser>)JsonConvert.DeserializeObject(resultjson, typeof(List<TabUser>));
+                                var userList = JsonConvert.DeserializeObject<List<TabUser>>(resultjson);
                                 // An empty list becomes null, which AddAccountLocal reads as
                                 // "leave the user table alone".
                                 if (userList.Count > 0)
@@ -408,23 +408,22 @@ namespace PowerScan.Controllers
                         this.loginStatusMessage = "Usuário não encontrado na base de dados. Sincronize e tente novamente ou contate o suporte.";
                         return false;
                     }
-                    var decRyptedPass = user.pwd;
                     // The stored pwd is encrypted and is compared after decryption. The saved
                     // login below keeps the encrypted form, not the typed password.
-                    if(this.cryptService.DecryptString(decRyptedPass) == password)
+                    if(this.cryptService.DecryptString(user.pwd) == password)
                     {
                         this.loggedUser = user;
                         this.loggedLocal = true;
 
                         // Only one saved login exists, always at id 1.
-                        var isLogedIn = _configContext.Login.FirstOrDefault(p => p.id == 1);
+                        var savedLogin = _configContext.Login.FirstOrDefault(p => p.id == 1);
                         if(saveLogin)
                         {
-                            if (isLogedIn != null)
+                            if (savedLogin != null)
                             {
-                                isLogedIn.email = email;
-                                isLogedIn.password = user.pwd;
-                                _configContext.Login.Entry(isLogedIn).State = EntityState.Modified;
+                                savedLogin.email = email;
+                                savedLogin.password = user.pwd;
+                                _configContext.Login.Entry(savedLogin).State = EntityState.Modified;
                                 _configContext.SaveChanges();
                             }
                             else
@@ -438,11 +437,11 @@ namespace PowerScan.Controllers
                         {
                             // Clearing the option removes the saved login only if it belongs to
                             // this email, so another user's saved login survives.
-                            if (isLogedIn != null)
+                            if (savedLogin != null)
                             {
-                                if (isLogedIn.email == email)
+                                if (savedLogin.email == email)
                                 {
-                                    _configContext.Login.Entry(isLogedIn).State = EntityState.Deleted;
+                                    _configContext.Login.Entry(savedLogin).State = EntityState.Deleted;
                                     _configContext.SaveChanges();
                                 }
                             }

@@ -103,7 +103,7 @@ namespace PowerScan.Controllers
                             case System.Net.HttpStatusCode.OK:
                                 {
                                     string responseBody = await response.Content.ReadAsStringAsync();
-                                    return (Api_CountAndLastUpdated)JsonConvert.DeserializeObject(responseBody, typeof(Api_CountAndLastUpdated));
+                                    return JsonConvert.DeserializeObject<Api_CountAndLastUpdated>(responseBody);
                                 }
                             case System.Net.HttpStatusCode.Unauthorized:
                                 {
@@ -188,7 +188,7 @@ namespace PowerScan.Controllers
                             case System.Net.HttpStatusCode.OK:
                                 {
                                     string responseBody = await response.Content.ReadAsStringAsync();
-                                    return (Api_CountTrash)JsonConvert.DeserializeObject(responseBody, typeof(Api_CountTrash));
+                                    return JsonConvert.DeserializeObject<Api_CountTrash>(responseBody);
                                 }
                             case System.Net.HttpStatusCode.Unauthorized:
                                 {
@@ -358,7 +358,7 @@ namespace PowerScan.Controllers
                                     string resBody = await response.Content.ReadAsStringAsync();
                                     // The body is a JSON string, so its quotes are stripped: a
                                     // body of "abc" in quotes becomes API Version: abc.
-                                    return "API Version: " + resBody.ToString().Replace("\"","");
+                                    return "API Version: " + resBody.Replace("\"","");
                                 }
                             case System.Net.HttpStatusCode.Unauthorized:
                                 {
