@@ -18,12 +18,12 @@ namespace PowerScan
             {
                 // Clone because CurrentCulture may be read-only; changing a copy keeps the system
                 // culture untouched while keeping its other formats.
-                var _culInfo = (CultureInfo)CultureInfo.CurrentCulture.Clone();
+                var culture = (CultureInfo)CultureInfo.CurrentCulture.Clone();
                 // Only the decimal separator changes, so 1.5 formats and parses as "1.5" whatever
                 // the regional setting.
-                _culInfo.NumberFormat.NumberDecimalSeparator = ".";
-                Thread.CurrentThread.CurrentCulture = _culInfo;
-                Thread.CurrentThread.CurrentUICulture = _culInfo;
+                culture.NumberFormat.NumberDecimalSeparator = ".";
+                Thread.CurrentThread.CurrentCulture = culture;
+                Thread.CurrentThread.CurrentUICulture = culture;
 
                 ApplicationConfiguration.Initialize();
                 Application.Run(new fMain());

@@ -587,7 +587,7 @@ namespace PowerScan
                 {
                     if (await appGlobal.appController.SyncRemoteToLocal() > 0)
                     {
-                        var i = appGlobal.appController.GetLastSyncIntervalInDays();
+                        var lastSync = appGlobal.appController.GetLastSyncIntervalInDays();
                         // If the app is inactive or the licence check fails, the interval is
                         // ignored and a sync is always requested.
                         if (appGlobal.appController.appActive == true && appGlobal.appController.appLicenseOk == true)
@@ -595,7 +595,7 @@ namespace PowerScan
                             // GetLastSyncIntervalInDays uses -2 and -1 as special codes. Other
                             // values count days since the last sync, with 15 as the limit: exactly
                             // 15 or more forces a sync.
-                            switch (i)
+                            switch (lastSync)
                             {
                                 case -2:
                                     appGlobal.syncMessage = "Sincronização necessária para ajustar as configurações de nova instalação.";
@@ -610,17 +610,17 @@ namespace PowerScan
                                     appGlobal.syncRequest = true;
                                     break;
                                 default:
-                                    if (i > 15)
+                                    if (lastSync > 15)
                                     {
                                         appGlobal.syncMessage = "Sincronização necessária para manutenção preventiva.";
                                         appGlobal.syncRequest = true;
                                     }
                                     else
                                     {
-                                        // Days before the limit are counted down, e.g. i = 10
+                                        // Days before the limit are counted down, e.g. lastSync = 10
                                         // gives "agendada para 5 dias" and leaves syncRequest
                                         // false. Values 0 to 14 give 15 down to 1 days.
-                                        appGlobal.syncMessage = "Sincronização agendada para " + (15 - i).ToString() + " dias.";
+                                        appGlobal.syncMessage = "Sincronização agendada para " + (15 - lastSync).ToString() + " dias.";
                                         appGlobal.syncRequest = false;
                                     }
                                     break;
@@ -646,9 +646,9 @@ namespace PowerScan
 
         private void btnWaveTool_Click(object sender, EventArgs e)
         {
-            fWaveTool fWavetool = new fWaveTool();
-            fWavetool.ShowDialog();
-            fWavetool.Dispose();
+            fWaveTool waveTool = new fWaveTool();
+            waveTool.ShowDialog();
+            waveTool.Dispose();
         }
 
         public void setSupportAccess(bool value)

@@ -27,13 +27,13 @@ namespace PowerScan.Views
         private const Int32 WM_NCLBUTTONDOWN = 161;
         private const Int32 HT_CAPTION = 2;
 
-        public fAddAccount(LoginController obj, string token, List<Api_AccountList> list, List<Account> localAccounts)
+        public fAddAccount(LoginController loginController, string token, List<Api_AccountList> list, List<Account> localAccounts)
         {
             InitializeComponent();
             this.StartPosition = FormStartPosition.CenterParent;
             this.MouseDown += new MouseEventHandler(move_window);
 
-            login = obj;
+            login = loginController;
             apiToken = token;
 
             accountList = list;
@@ -148,10 +148,10 @@ namespace PowerScan.Views
         {
             if (lsbAccounts.SelectedIndex >= 0)
             {
-                string[] str = lsbAccounts.SelectedItems[0].ToString().Split(':');
+                string[] itemParts = lsbAccounts.SelectedItems[0].ToString().Split(':');
 
                 int id = 0;
-                if (int.TryParse(str[1], out id))
+                if (int.TryParse(itemParts[1], out id))
                 {
                     if (MessageBox.Show($"Deseja remover a conta selecionada? ID = {id.ToString("D10")}", "Gerenciar contas", MessageBoxButtons.YesNo) == DialogResult.Yes)
                     {

@@ -17,10 +17,10 @@ namespace PowerScan.Views
 
         private GlobalController globalController;
 
-        public fSync(GlobalController obj)
+        public fSync(GlobalController globalController)
         {
             InitializeComponent();
-            globalController = obj;
+            this.globalController = globalController;
         }
 
         #region COMPONENTS

@@ -12,10 +12,10 @@ namespace PowerScan.Views
     {
         private GlobalController globalController;
 
-        public ucListScanHistory(GlobalController obj, COptsSpec optSpec, CUSBDevice usbDevice)
+        public ucListScanHistory(GlobalController globalController, COptsSpec optSpec, CUSBDevice usbDevice)
         {
             InitializeComponent();
-            globalController = obj;
+            this.globalController = globalController;
         }
 
         #region COMPONENTS

@@ -47,11 +47,11 @@ namespace PowerScan.Views
         private Panel panel1;
         private Button btnSyncCloud;
 
-        public ucLogin(GlobalController obj)
+        public ucLogin(GlobalController globalController)
         {
             InitializeComponent();
             this.SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.OptimizedDoubleBuffer, true);
-            this.globalController = obj;
+            this.globalController = globalController;
             loginRequest = new Api_LoginRequest();
 
             // Preenche email e senha salvos em cache

@@ -11,10 +11,10 @@ namespace PowerScan.Views
         private GlobalController globalController;
         private TabMatrix? selectedMatrix;
 
-        public ucRegisterMatrix(GlobalController obj)
+        public ucRegisterMatrix(GlobalController globalController)
         {
             InitializeComponent();
-            globalController = obj;
+            this.globalController = globalController;
         }
 
         #region COMPONENTS

@@ -13,10 +13,10 @@ namespace PowerScan.Views
         private GlobalController globalController;
         private TabNutrient? selectedNutrient;
 
-        public ucRegisterNutrient(GlobalController obj)
+        public ucRegisterNutrient(GlobalController globalController)
         {
             InitializeComponent();
-            globalController = obj;
+            this.globalController = globalController;
         }
 
         #region COMPONENTS

@@ -17,10 +17,10 @@ namespace PowerScan.Views
         private bool scanEnabled = true;
         private bool deviceConnected;
 
-        public ucScanMatrix(GlobalController obj, COptsSpec optSpec, CUSBDevice usbDevice)
+        public ucScanMatrix(GlobalController globalController, COptsSpec optSpec, CUSBDevice usbDevice)
         {
             InitializeComponent();
-            globalController = obj;
+            this.globalController = globalController;
             this.optSpec = optSpec;
             this.usbDevice = usbDevice;
         }

@@ -16,10 +16,10 @@ namespace PowerScan.Views
         private bool scanEnabled = true;
         private bool deviceConnected;
 
-        public ucScanSpectrum(GlobalController obj, COptsSpec optSpec, CUSBDevice usbDevice)
+        public ucScanSpectrum(GlobalController globalController, COptsSpec optSpec, CUSBDevice usbDevice)
         {
             InitializeComponent();
-            globalController = obj;
+            this.globalController = globalController;
             this.optSpec = optSpec;
             this.usbDevice = usbDevice;
         }
