@@ -97,8 +97,6 @@ namespace PowerScan.Views
 
         private async void btnAddAccount_Click(object sender, EventArgs e)
         {
-            int row = dbgridAccounts.CurrentCell?.RowIndex ?? -1;
-
             // 0 means no row has been clicked yet, so the click does nothing.
             if (addAccountId > 0)
             {

@@ -378,8 +378,7 @@ namespace PowerScan.Views
 
         private void txtEmail_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // Character 13 is the carriage return sent by the Enter key.
-            if (e.KeyChar == (char)13)
+            if (e.KeyChar == (char)Keys.Enter)
             {
                 txtPassword.Focus();
             }
@@ -387,7 +386,7 @@ namespace PowerScan.Views
 
         private void txtPassword_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == (char)13)
+            if (e.KeyChar == (char)Keys.Enter)
             {
                 // Enter in the password box logs in the same way as the button.
                 btnLogin_Click(sender, e);
