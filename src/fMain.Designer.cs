@@ -13,7 +13,7 @@ namespace PowerScan
             Guna.UI2.WinForms.Suite.CustomizableEdges customizableEdges3 = new Guna.UI2.WinForms.Suite.CustomizableEdges();
             Guna.UI2.WinForms.Suite.CustomizableEdges customizableEdges4 = new Guna.UI2.WinForms.Suite.CustomizableEdges();
             pnlHeader = new Guna.UI2.WinForms.Guna2CustomGradientPanel();
-            lblLoggerUserName = new Label();
+            lblLoggedUserName = new Label();
             btnSync = new Button();
             imgList24x_White = new ImageList(components);
             btnMinimize = new Button();
@@ -57,7 +57,7 @@ namespace PowerScan
             // 
             pnlHeader.BackColor = Color.Transparent;
             pnlHeader.Controls.Add(lblPowerNIR);
-            pnlHeader.Controls.Add(lblLoggerUserName);
+            pnlHeader.Controls.Add(lblLoggedUserName);
             pnlHeader.Controls.Add(btnSync);
             pnlHeader.Controls.Add(btnMinimize);
             pnlHeader.Controls.Add(btnMaximize);
@@ -75,17 +75,17 @@ namespace PowerScan
             pnlHeader.TabIndex = 0;
             pnlHeader.MouseDown += pnlHeader_MouseDown;
             // 
-            // lblLoggerUserName
+            // lblLoggedUserName
             // 
-            lblLoggerUserName.BackColor = Color.Transparent;
-            lblLoggerUserName.Dock = DockStyle.Right;
-            lblLoggerUserName.ForeColor = Color.White;
-            lblLoggerUserName.Location = new Point(830, 0);
-            lblLoggerUserName.Name = "lblLoggerUserName";
-            lblLoggerUserName.Size = new Size(300, 40);
-            lblLoggerUserName.TabIndex = 5;
-            lblLoggerUserName.TextAlign = ContentAlignment.MiddleRight;
-            lblLoggerUserName.Visible = false;
+            lblLoggedUserName.BackColor = Color.Transparent;
+            lblLoggedUserName.Dock = DockStyle.Right;
+            lblLoggedUserName.ForeColor = Color.White;
+            lblLoggedUserName.Location = new Point(830, 0);
+            lblLoggedUserName.Name = "lblLoggedUserName";
+            lblLoggedUserName.Size = new Size(300, 40);
+            lblLoggedUserName.TabIndex = 5;
+            lblLoggedUserName.TextAlign = ContentAlignment.MiddleRight;
+            lblLoggedUserName.Visible = false;
             // 
             // btnSync
             // 

@@ -94,7 +94,7 @@ namespace PowerScan
         private Panel panel2;
         private Label label1;
         private Label lblAccountName;
-        private Label lblLoggerUserName;
+        private Label lblLoggedUserName;
 
         public fMain() 
         {
@@ -396,13 +396,13 @@ namespace PowerScan
             if (ucScanSpectrum != null)
             {
                 ucScanSpectrum.Visible = !ucLogin.Visible;
-                lblLoggerUserName.Visible = !ucLogin.Visible;
+                lblLoggedUserName.Visible = !ucLogin.Visible;
                 tmrCheckSync.Enabled = !ucLogin.Visible;
             }
             lblAccountName.Text = appGlobal.localAccountName;
             // With no logged user, the null-conditionals produce "Usuário:  | " instead of
             // throwing.
-            lblLoggerUserName.Text = "Usuário: " + appGlobal.loginController?.loggedUser?.name + " | " + appGlobal.loginController?.loggedUser?.accessLevel;
+            lblLoggedUserName.Text = "Usuário: " + appGlobal.loginController?.loggedUser?.name + " | " + appGlobal.loginController?.loggedUser?.accessLevel;
         }
 
         private void btnMenu_Logoff_Click(object sender, EventArgs e)
